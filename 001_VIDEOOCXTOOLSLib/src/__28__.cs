@@ -336,4 +336,32 @@ namespace VIDEOOCXTOOLSLib
 		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
 		void AboutBox();
 	}
+
+	/// <summary>
+	/// Coclass interface: new VideoOCXTools() creates VideoOCXToolsClass.
+	/// </summary>
+	[CoClass(typeof(VideoOCXToolsClass))]
+	[Guid("7CDA7114-FB1F-4ED3-BFE1-B5E133E22A7A")]
+	[ComImport]
+	public interface VideoOCXTools : _DVideoOCXTools, _DVideoOCXToolsEvents_Event
+	{
+	}
+
+	/// <summary>
+	/// Outgoing event interface of the control; it declares no events.
+	/// </summary>
+	[TypeLibType(TypeLibTypeFlags.FHidden | TypeLibTypeFlags.FDispatchable)]
+	[Guid("2B7F74AB-1633-4E88-93BB-8BFFBDDC550B")]
+	[InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
+	[ComImport]
+	public interface _DVideoOCXToolsEvents
+	{
+	}
+
+	[ComEventInterface(typeof(_DVideoOCXToolsEvents), typeof(_DVideoOCXToolsEvents_EventProvider))]
+	[TypeLibType(TypeLibTypeFlags.FHidden)]
+	[ComVisible(false)]
+	public interface _DVideoOCXToolsEvents_Event
+	{
+	}
 }

@@ -10,6 +10,12 @@ namespace VIDEOOCXLib
     [Guid("A91E1E77-6AE7-11D4-AD08-A8AB2E818B70"), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(0x1010), ComImport]
     public interface _DVideoOCX
     {
+        [DispId(1)]
+        int Driver { get; set; }
+        [DispId(2)]
+        int Mode { get; set; }
+        [DispId(3)]
+        bool Audio { get; set; }
         [DispId(8)]
         bool ShowDriverDlg();
         [DispId(9)]
@@ -250,6 +256,36 @@ namespace VIDEOOCXLib
         /// </summary>
         [DispId(2)]
         void PlaybackEnded();
+    }
+
+    /// <summary>
+    /// Coclass interface: new VideoOCX() creates VideoOCXClass.
+    /// </summary>
+    [Guid("A91E1E77-6AE7-11D4-AD08-A8AB2E818B70"), CoClass(typeof(VideoOCXClass)), ComImport]
+    public interface VideoOCX : _DVideoOCX, _DVideoOCXEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The control's events as .NET events; the event provider connects them to _DVideoOCXEvents.
+    /// </summary>
+    [ComEventInterface(typeof(_DVideoOCXEvents), typeof(_DVideoOCXEvents_EventProvider)), TypeLibType(0x10), ComVisible(false)]
+    public interface _DVideoOCXEvents_Event
+    {
+        event _DVideoOCXEvents_MouseDownEventHandler MouseDown;
+        event _DVideoOCXEvents_MouseMoveEventHandler MouseMove;
+        event _DVideoOCXEvents_MouseUpEventHandler MouseUp;
+        event _DVideoOCXEvents_PaintEventHandler Paint;
+        event _DVideoOCXEvents_PlaybackEndedEventHandler PlaybackEnded;
+    }
+
+    internal sealed partial class _DVideoOCXEvents_EventProvider
+    {
+        event _DVideoOCXEvents_MouseDownEventHandler _DVideoOCXEvents_Event.MouseDown { add { add_MouseDown(value); } remove { remove_MouseDown(value); } }
+        event _DVideoOCXEvents_MouseMoveEventHandler _DVideoOCXEvents_Event.MouseMove { add { add_MouseMove(value); } remove { remove_MouseMove(value); } }
+        event _DVideoOCXEvents_MouseUpEventHandler _DVideoOCXEvents_Event.MouseUp { add { add_MouseUp(value); } remove { remove_MouseUp(value); } }
+        event _DVideoOCXEvents_PaintEventHandler _DVideoOCXEvents_Event.Paint { add { add_Paint(value); } remove { remove_Paint(value); } }
+        event _DVideoOCXEvents_PlaybackEndedEventHandler _DVideoOCXEvents_Event.PlaybackEnded { add { add_PlaybackEnded(value); } remove { remove_PlaybackEnded(value); } }
     }
 
     /// <summary>

@@ -15,6 +15,40 @@ namespace VIDEOOCXLib {
     [ComSourceInterfaces(typeof(VIDEOOCXLib._DVideoOCXEvents))]
     public class VideoOCXClass : _DVideoOCX, VideoOCX, _DVideoOCXEvents_Event {
         
+        public virtual extern event _DVideoOCXEvents_MouseDownEventHandler MouseDown;
+        
+        public virtual extern event _DVideoOCXEvents_MouseMoveEventHandler MouseMove;
+        
+        public virtual extern event _DVideoOCXEvents_MouseUpEventHandler MouseUp;
+        
+        public virtual extern event _DVideoOCXEvents_PaintEventHandler Paint;
+        
+        public virtual extern event _DVideoOCXEvents_PlaybackEndedEventHandler PlaybackEnded;
+        
+        [DispId(1)]
+        public virtual extern int Driver {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        [DispId(2)]
+        public virtual extern int Mode {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+        
+        [DispId(3)]
+        public virtual extern bool Audio {
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            get;
+            [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+            set;
+        }
+        
         /// <summary>
         /// PreserveSig keeps the control's own return value, so failures come back as false or a
         /// zero handle rather than as exceptions; check GetLastErrorNum or GetLastErrorString after
