@@ -156,6 +156,7 @@ namespace VIDEOOCXLib
 
         public bool Init()
         {
+            Close();
             string[] devices = Devices();
             if (Driver < 0 || Driver >= devices.Length)
                 return Fail("No video device number " + Driver);
@@ -196,6 +197,8 @@ namespace VIDEOOCXLib
         public bool Close()
         {
             started = false;
+            if (frames != null)
+                frames.ForEach(frame => frame.Dispose());
             frames = null;
             return true;
         }

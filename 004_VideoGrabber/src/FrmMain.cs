@@ -620,10 +620,10 @@ namespace VideoGrabber
                             m_iMotionX2 = iWidth;
                         else
                             m_iMotionX2 = m_iMotionDetectionX + (m_iMotionDetectionW <= 0 ? iWidth : m_iMotionDetectionW);
-                        if (iHeight < m_iMotionDetectionY + (m_iMotionDetectionH <= 0 ? iWidth : m_iMotionDetectionH))
+                        if (iHeight < m_iMotionDetectionY + (m_iMotionDetectionH <= 0 ? iHeight : m_iMotionDetectionH))
                             m_iMotionY2 = iHeight;
                         else
-                            m_iMotionY2 = m_iMotionDetectionY + (m_iMotionDetectionH <= 0 ? iWidth : m_iMotionDetectionH);
+                            m_iMotionY2 = m_iMotionDetectionY + (m_iMotionDetectionH <= 0 ? iHeight : m_iMotionDetectionH);
                     }
 
                     if (!m_bMotionDetected)
