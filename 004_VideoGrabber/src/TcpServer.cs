@@ -46,8 +46,6 @@ namespace VideoGrabber
         {
             m_context = SynchronizationContext.Current ?? new SynchronizationContext();
             TcpListener listener = new TcpListener(IPAddress.Any, m_iListeningPort);
-            // Lets Listen work again at once after Stop, while closed connections still wait.
-            listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
             listener.Start();
             m_listener = listener;
             listener.BeginAcceptTcpClient(Accepted, listener);

@@ -68,7 +68,12 @@ namespace VideoGrabber.Tests
             using (var grabber = new Grabber(Grabber.Still()))
             {
                 grabber.NextPreview();
-                grabber.Click("btnStartStop");
+                using (Grabber.Connect(Settings.Default.TextListeningPort))
+                using (Grabber.Connect(Settings.Default.ImgListeningPort))
+                {
+                    Assert.True(Grabber.Pump(() => grabber.Form._SendVideo));
+                    grabber.Click("btnStartStop");
+                }
                 Assert.Equal("start", grabber.Find<Button>("btnStartStop").Text);
                 Assert.Throws<SocketException>(() => Grabber.Connect(Settings.Default.TextListeningPort));
                 Assert.Throws<SocketException>(() => Grabber.Connect(Settings.Default.ImgListeningPort));
