@@ -23,7 +23,7 @@ namespace VideoGrabber
         public void SendImage(Image image)
         {
             TcpClient client = _Client;
-            if (client == null || m_bSending)
+            if (client == null)
                 return;
             byte[] abData;
             using (MemoryStream ms = new MemoryStream())
