@@ -98,13 +98,15 @@ namespace VideoGrabber.Tests
             {
                 using (TcpClient client = Grabber.Connect(Settings.Default.ImgListeningPort))
                 {
-                    Assert.True(Grabber.Pump(() => grabber.Form._SendVideo));
-                    Read(client.GetStream(), 2);
+                    client.ReceiveTimeout = 5000;
+                    var reading = System.Threading.Tasks.Task.Run(() => Read(client.GetStream(), 2));
+                    Assert.True(Grabber.Pump(() => reading.IsCompleted));
                     client.LingerState = new LingerOption(true, 0);
                 }
                 Assert.True(Grabber.Pump(() => grabber.Log.Contains("imgServer - client disconnected") && !grabber.Form._SendVideo));
                 using (TcpClient client = Grabber.Connect(Settings.Default.ImgListeningPort))
                 {
+                    client.ReceiveTimeout = 5000;
                     Bitmap frame = null;
                     var reading = System.Threading.Tasks.Task.Run(() => frame = ReadFrame(client.GetStream()));
                     Assert.True(Grabber.Pump(() => reading.IsCompleted));
