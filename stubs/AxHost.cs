@@ -14,7 +14,6 @@ namespace AxVIDEOOCXTOOLSLib
   {
     private readonly Guid clsid;
     private object ocx;
-    private AboutBoxDelegate aboutBox;
 
     protected AxHost(string clsid)
     {
@@ -49,9 +48,11 @@ namespace AxVIDEOOCXTOOLSLib
 
     protected delegate void AboutBoxDelegate();
 
+    /// <summary>
+    /// There is no designer here to offer the about box.
+    /// </summary>
     protected void SetAboutBoxDelegate(AboutBoxDelegate d)
     {
-      aboutBox = d;
     }
 
     /// <summary>

@@ -54,27 +54,25 @@ namespace VideoGrabber
         private void Accepted(IAsyncResult ar)
         {
             TcpListener listener = (TcpListener)ar.AsyncState;
-            TcpClient client;
             try
             {
-                client = listener.EndAcceptTcpClient(ar);
+                TcpClient client = listener.EndAcceptTcpClient(ar);
+                if (Interlocked.CompareExchange(ref m_client, client, null) == null)
+                {
+                    Connected();
+                    Raise(OnConnection);
+                    new Thread(() => Read(client)) { IsBackground = true }.Start();
+                }
+                else
+                {
+                    client.Close();
+                }
+                listener.BeginAcceptTcpClient(Accepted, listener);
             }
             catch (Exception)
             {
                 // The listener was stopped.
-                return;
             }
-            if (Interlocked.CompareExchange(ref m_client, client, null) == null)
-            {
-                Connected(client);
-                Raise(OnConnection);
-                new Thread(() => Read(client)) { IsBackground = true }.Start();
-            }
-            else
-            {
-                client.Close();
-            }
-            listener.BeginAcceptTcpClient(Accepted, listener);
         }
 
         private void Read(TcpClient client)
@@ -131,7 +129,7 @@ namespace VideoGrabber
             }
         }
 
-        protected virtual void Connected(TcpClient client)
+        protected virtual void Connected()
         {
         }
 

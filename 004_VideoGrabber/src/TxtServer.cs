@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Net.Sockets;
 
 namespace VideoGrabber
 {
@@ -46,7 +45,7 @@ namespace VideoGrabber
             return astrLines;
         }
 
-        protected override void Connected(TcpClient client)
+        protected override void Connected()
         {
             lock (m_lstLines)
             {
