@@ -440,7 +440,7 @@ namespace VideoGrabber {
             numImgListeningPort.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             tlpMain.SetColumnSpan(numImgListeningPort, 2);
             numImgListeningPort.Location = new Point(281, 29);
-            numImgListeningPort.Maximum = new decimal(new int[] { 65536, 0, 0, 0 });
+            numImgListeningPort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             numImgListeningPort.Minimum = new decimal(new int[] { 1024, 0, 0, 0 });
             numImgListeningPort.Name = "numImgListeningPort";
             numImgListeningPort.Size = new Size(86, 20);
@@ -463,7 +463,7 @@ namespace VideoGrabber {
             numTextListeningPort.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             tlpMain.SetColumnSpan(numTextListeningPort, 2);
             numTextListeningPort.Location = new Point(281, 55);
-            numTextListeningPort.Maximum = new decimal(new int[] { 65536, 0, 0, 0 });
+            numTextListeningPort.Maximum = new decimal(new int[] { 65535, 0, 0, 0 });
             numTextListeningPort.Minimum = new decimal(new int[] { 1024, 0, 0, 0 });
             numTextListeningPort.Name = "numTextListeningPort";
             numTextListeningPort.Size = new Size(86, 20);

@@ -695,6 +695,7 @@ namespace VideoGrabber
 
                     if (_Preview)
                     {
+                        Image imgPrevious = pbxPreview.Image;
                         if (m_bShowMotionDetection)
                         {
                             // X2 and Y2 are one past the area, so the rectangle corners are drawn
@@ -706,6 +707,8 @@ namespace VideoGrabber
                         {
                             pbxPreview.Image = m_videoOCX.ToPicture(m_iHwnd);
                         }
+                        if (imgPrevious != null)
+                            imgPrevious.Dispose();
                     }
 
                     // Frames are skipped, not queued, while the image server is still sending an
@@ -714,6 +717,7 @@ namespace VideoGrabber
                     {
                         Image bmp = m_videoOCX.ToPicture(m_iHwnd);
                         m_imgServer.SendImage(bmp);
+                        bmp.Dispose();
                     }
 
                     if (_SaveVideo)
@@ -1105,6 +1109,7 @@ namespace VideoGrabber
                 // New settings are read only in FrmMain_Load, so they take effect after a restart.
                 MessageBox.Show("Please restart application to activete new settings.");
             }
+            frmConfig.Dispose();
         }
     }
 }

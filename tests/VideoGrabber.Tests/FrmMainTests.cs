@@ -90,7 +90,7 @@ namespace VideoGrabber.Tests
         }
 
         [Fact]
-        public void PreviewOffStopsUpdatingThePicture()
+        public void PreviewOffStopsUpdatingThePictureAndAReplacedPictureIsReleased()
         {
             using (var grabber = new Grabber(Grabber.Still()))
             {
@@ -104,6 +104,7 @@ namespace VideoGrabber.Tests
                 grabber.Click("btnPreview");
                 Assert.Equal("stop preview", grabber.Find<Button>("btnPreview").Text);
                 Assert.NotSame(shown, grabber.NextPreview());
+                Assert.Throws<ArgumentException>(() => shown.Width);
             }
         }
 
