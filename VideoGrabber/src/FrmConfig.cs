@@ -55,7 +55,7 @@ namespace VideoGrabber {
         /// <summary>
         /// Each NumericUpDown.Value assignment throws ArgumentOutOfRangeException if the stored
         /// setting lies outside that control's Minimum and Maximum set in InitializeComponent.
-        /// Ports must be 1024 to 65536, frame rates 1 to 25, width 80 to 800, height 60 to 600,
+        /// Ports must be 1024 to 65535, frame rates 1 to 25, width 80 to 800, height 60 to 600,
         /// device 0 to 9, quality 10 to 100, and delay 0 to 1440.
         /// </summary>
         private void FrmConfig_Load(object sender, EventArgs e) {

@@ -47,9 +47,9 @@ namespace VideoGrabber
         private string m_strNewAVIFileName = string.Empty;
         private string m_strSavedAVIFileName = string.Empty;
 
-        private int m_iHwnd = 0;                // bitmap handle
-        private int m_iHwndGray = 0;            // bitmap handle
-        private int m_iHwndMotion = 0;          // bitmap handle
+        private int m_iImageHandle = 0;
+        private int m_iGrayImageHandle = 0;
+        private int m_iMotionImageHandle = 0;
 
         private bool m_bMotionDetected = false;
         private int m_iMotionDetectionW = 0;
@@ -349,9 +349,9 @@ namespace VideoGrabber
             }
             m_videoOCX.Init();
             
-            m_iHwnd = 0;
-            m_iHwndGray = 0;
-            m_iHwndMotion = 0;
+            m_iImageHandle = 0;
+            m_iGrayImageHandle = 0;
+            m_iMotionImageHandle = 0;
 
             m_videoOCX.SetResolution(Settings.Default.VideoWidth, Settings.Default.VideoHeight);
             m_bGrabColorFrame = Settings.Default.VideoInColor;
@@ -456,30 +456,30 @@ namespace VideoGrabber
                 }
                 // Handles left over from an earlier run are released before new ones are taken, so
                 // a restart does not hold two sets.
-                if (m_iHwnd != 0)
+                if (m_iImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwnd);
-                    m_iHwnd = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iImageHandle);
+                    m_iImageHandle = 0;
                 }
-                if (m_iHwndGray != 0)
+                if (m_iGrayImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwndGray);
-                    m_iHwndGray = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iGrayImageHandle);
+                    m_iGrayImageHandle = 0;
                 }
-                if (m_iHwndMotion != 0)
+                if (m_iMotionImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwndMotion);
-                    m_iHwndMotion = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iMotionImageHandle);
+                    m_iMotionImageHandle = 0;
                 }
 
                 if (m_bGrabColorFrame)
-                    m_iHwnd = m_videoOCX.GetColorImageHandle();
+                    m_iImageHandle = m_videoOCX.GetColorImageHandle();
                 else
-                    m_iHwnd = m_videoOCX.GetGrayImageHandle();
+                    m_iImageHandle = m_videoOCX.GetGrayImageHandle();
                 // Separate gray buffers hold the converted frame and the motion output, so the
                 // motion result never overwrites its own input.
-                m_iHwndGray = m_videoOCX.GetGrayImageHandle();
-                m_iHwndMotion = m_videoOCX.GetGrayImageHandle();
+                m_iGrayImageHandle = m_videoOCX.GetGrayImageHandle();
+                m_iMotionImageHandle = m_videoOCX.GetGrayImageHandle();
 
                 m_videoOCX.Audio = false;
                 if (!m_videoOCX.Start())
@@ -497,7 +497,7 @@ namespace VideoGrabber
                 // The text server receives the real captured height, which can differ from the
                 // configured one.
                 if (m_txtServer != null)
-                    m_txtServer._ImageHeight = m_videoOCX.GetImageHeight(m_iHwnd);
+                    m_txtServer._ImageHeight = m_videoOCX.GetImageHeight(m_iImageHandle);
 
                 _Running = true;
                 _SendVideo = Settings.Default.AutoSending;
@@ -563,20 +563,20 @@ namespace VideoGrabber
                 {
                     log(m_videoOCX.GetLastErrorString());
                 }
-                if (m_iHwnd != 0)
+                if (m_iImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwnd);
-                    m_iHwnd = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iImageHandle);
+                    m_iImageHandle = 0;
                 }
-                if (m_iHwndGray != 0)
+                if (m_iGrayImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwndGray);
-                    m_iHwndGray = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iGrayImageHandle);
+                    m_iGrayImageHandle = 0;
                 }
-                if (m_iHwndMotion != 0)
+                if (m_iMotionImageHandle != 0)
                 {
-                    m_videoOCX.ReleaseImageHandle(m_iHwndMotion);
-                    m_iHwndMotion = 0;
+                    m_videoOCX.ReleaseImageHandle(m_iMotionImageHandle);
+                    m_iMotionImageHandle = 0;
                 }
                 if (!m_videoOCX.Close())
                 {
@@ -593,7 +593,7 @@ namespace VideoGrabber
         {
             try 
             {
-                if (m_videoOCX.Capture(m_iHwnd) > 0)
+                if (m_videoOCX.Capture(m_iImageHandle) > 0)
                 {
                     bool bMotion = false;
                     // After motion is found, motion is not checked again until the next file
@@ -603,16 +603,16 @@ namespace VideoGrabber
                     {
                         if (m_bGrabColorFrame)
                         {
-                            m_videoOCX.ToGray(m_iHwnd, m_iHwndGray);
-                            bMotion = m_videoOCXTools.Motion(m_iHwndGray, m_iHwndMotion);
+                            m_videoOCX.ToGray(m_iImageHandle, m_iGrayImageHandle);
+                            bMotion = m_videoOCXTools.Motion(m_iGrayImageHandle, m_iMotionImageHandle);
                         }
                         else
                         {
-                            bMotion = m_videoOCXTools.Motion(m_iHwnd, m_iHwndMotion);
+                            bMotion = m_videoOCXTools.Motion(m_iImageHandle, m_iMotionImageHandle);
                         }
 
-                        int iWidth = m_videoOCX.GetImageWidth(m_iHwndMotion);
-                        int iHeight = m_videoOCX.GetImageHeight(m_iHwndMotion);
+                        int iWidth = m_videoOCX.GetImageWidth(m_iMotionImageHandle);
+                        int iHeight = m_videoOCX.GetImageHeight(m_iMotionImageHandle);
                         // The motion area's right edge is clamped to the image width. A width of
                         // zero or less means "to the edge of the image". Example: X=10, W=0, width
                         // 640 gives 650, which is more than 640, so X2=640.
@@ -630,7 +630,7 @@ namespace VideoGrabber
                     {
                         if (bMotion)
                         {
-                            long lIndex = m_videoOCXTools.SumArea(m_iHwndMotion,
+                            long lIndex = m_videoOCXTools.SumArea(m_iMotionImageHandle,
                                 m_iMotionDetectionX,
                                 m_iMotionDetectionY,
                                 m_iMotionX2,
@@ -678,19 +678,19 @@ namespace VideoGrabber
                             // y=32.
                             if (m_bFontFrame)
                             {
-                                m_videoOCXTools.SetTextStyle(m_iHwnd, "Arial", m_txtServer._FontSize, 0, 0, 0);
-                                m_videoOCXTools.DrawText(m_iHwnd, astrStat[i], 11, 1 + i * m_txtServer._FontSize);
-                                m_videoOCXTools.DrawText(m_iHwnd, astrStat[i], 9, -1 + i * m_txtServer._FontSize);
-                                m_videoOCXTools.DrawText(m_iHwnd, astrStat[i], 11, -1 + i * m_txtServer._FontSize);
-                                m_videoOCXTools.DrawText(m_iHwnd, astrStat[i], 9, 1 + i * m_txtServer._FontSize);
+                                m_videoOCXTools.SetTextStyle(m_iImageHandle, "Arial", m_txtServer._FontSize, 0, 0, 0);
+                                m_videoOCXTools.DrawText(m_iImageHandle, astrStat[i], 11, 1 + i * m_txtServer._FontSize);
+                                m_videoOCXTools.DrawText(m_iImageHandle, astrStat[i], 9, -1 + i * m_txtServer._FontSize);
+                                m_videoOCXTools.DrawText(m_iImageHandle, astrStat[i], 11, -1 + i * m_txtServer._FontSize);
+                                m_videoOCXTools.DrawText(m_iImageHandle, astrStat[i], 9, 1 + i * m_txtServer._FontSize);
                             }
-                            m_videoOCXTools.SetTextStyle(m_iHwnd, "Arial", m_txtServer._FontSize, 255, 255, 255);
-                            m_videoOCXTools.DrawText(m_iHwnd, astrStat[i], 10, 0 + i * m_txtServer._FontSize);
+                            m_videoOCXTools.SetTextStyle(m_iImageHandle, "Arial", m_txtServer._FontSize, 255, 255, 255);
+                            m_videoOCXTools.DrawText(m_iImageHandle, astrStat[i], 10, 0 + i * m_txtServer._FontSize);
                         }
                     }
                     else
                     {
-                        m_videoOCXTools.DrawDateTime(m_iHwnd, 10, 10);
+                        m_videoOCXTools.DrawDateTime(m_iImageHandle, 10, 10);
                     }
 
                     if (_Preview)
@@ -700,12 +700,12 @@ namespace VideoGrabber
                         {
                             // X2 and Y2 are one past the area, so the rectangle corners are drawn
                             // at X2-1 and Y2-1.
-                            m_videoOCXTools.DrawRectangle(m_iHwndMotion, m_iMotionDetectionX, m_iMotionDetectionY, m_iMotionX2-1, m_iMotionY2-1, 255, 0, 0);
-                            pbxPreview.Image = m_videoOCX.ToPicture(m_iHwndMotion);
+                            m_videoOCXTools.DrawRectangle(m_iMotionImageHandle, m_iMotionDetectionX, m_iMotionDetectionY, m_iMotionX2-1, m_iMotionY2-1, 255, 0, 0);
+                            pbxPreview.Image = m_videoOCX.ToPicture(m_iMotionImageHandle);
                         }
                         else
                         {
-                            pbxPreview.Image = m_videoOCX.ToPicture(m_iHwnd);
+                            pbxPreview.Image = m_videoOCX.ToPicture(m_iImageHandle);
                         }
                         if (imgPrevious != null)
                             imgPrevious.Dispose();
@@ -715,7 +715,7 @@ namespace VideoGrabber
                     // earlier one. The send rate therefore drops to what the client link can take.
                     if (_SendVideo && m_imgServer != null && !m_imgServer._Sending)
                     {
-                        Image bmp = m_videoOCX.ToPicture(m_iHwnd);
+                        Image bmp = m_videoOCX.ToPicture(m_iImageHandle);
                         m_imgServer.SendImage(bmp);
                         bmp.Dispose();
                     }
@@ -784,9 +784,9 @@ namespace VideoGrabber
                                     // name opens the codec dialog instead.
                                     if (_CompressionFormat.Length == 0)
                                     {
-                                        m_videoOCX.AVISaveFrameShowCompressionDlg(m_iHwnd);
+                                        m_videoOCX.AVISaveFrameShowCompressionDlg(m_iImageHandle);
                                     }
-                                    else if (!m_videoOCX.AVISaveFrameSetCompression(m_iHwnd, _CompressionFormat, _Quality))
+                                    else if (!m_videoOCX.AVISaveFrameSetCompression(m_iImageHandle, _CompressionFormat, _Quality))
                                     {
                                         log("Unknown compression format: " + _CompressionFormat);
                                     }
@@ -797,7 +797,7 @@ namespace VideoGrabber
                             m_videoOCX.AVISaveFrameSetFps(m_iAviFrameRate);
                             // If opening the file fails, m_bAVISaving stays false, and no frames
                             // are saved until the next minute's rollover tries again.
-                            if (!m_videoOCX.AVISaveFrameInit(m_strNewAVIFileName, m_iHwnd, false))
+                            if (!m_videoOCX.AVISaveFrameInit(m_strNewAVIFileName, m_iImageHandle, false))
                             {
                                 log(m_videoOCX.GetLastErrorString());
                             }
@@ -808,7 +808,7 @@ namespace VideoGrabber
                         }
                         else if (m_bAVISaving)
                         {
-                            m_videoOCX.AVISaveFrameAdd(m_iHwnd);
+                            m_videoOCX.AVISaveFrameAdd(m_iImageHandle);
                         }
                     }
                     else if (m_bAVISaving)
@@ -1097,8 +1097,7 @@ namespace VideoGrabber
             // With CenterImage the picture sits centred in the box, so the offset turns mouse
             // coordinates into image pixel coordinates, for example for choosing the motion area.
             Point ptOffset = new Point((pbxPreview.Width - pbxPreview.Image.Width) / 2, (pbxPreview.Height - pbxPreview.Image.Height) / 2);
-            int _X = e.X - ptOffset.X;
-            MessageBox.Show(_X.ToString() + "," + (e.Y - ptOffset.Y).ToString());
+            MessageBox.Show((e.X - ptOffset.X).ToString() + "," + (e.Y - ptOffset.Y).ToString());
         }
 
         private void btnConfig_Click(object sender, EventArgs e)
